@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component: Start and Update do nothing.
+/// </summary>
+public class HoldToPlayRestarted : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start()
+	{
+
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+
+	}
+}
