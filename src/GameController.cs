@@ -23,7 +23,7 @@ public class GameController : MonoBehaviour
 	public GameObject gameOverCamera;
 	public GameObject touchdownCounterPauseCamera;
 
-	public TouchdownCounterUpdateScript scoreText1;
+	public InfoUpdateScript scoreText1;
 	public InfoUpdateScript scoreText2;
 
 	public GameObject touchdownInfo;

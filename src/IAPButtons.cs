@@ -2,6 +2,7 @@ using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
+using System.Collections.Generic;
 
 public class IAPButtons : MonoBehaviour
 {
@@ -12,9 +13,61 @@ public class IAPButtons : MonoBehaviour
 	public RestorePopUp restorePopUp;
 
 	public SkinsUnlockChecker skinChecker;
+	public ShowBuyErrorPopUp buyErrorPopUp;
 
 	void Start()
 	{
+		// The catalogue goes to the store, and its answers come back to the handlers below.
+		SoomlaStore.Initialize(new TouchdownIAPAssets());
+		StoreEvents.OnMarketPurchase += OnMarketPurchase;
+		StoreEvents.OnMarketPurchaseCancelled += OnMarketPurchaseCancelled;
+		StoreEvents.OnRestoreTransactionsFinished += OnRestoreTransactionsFinished;
+	}
+
+	void OnDestroy()
+	{
+		StoreEvents.OnMarketPurchase -= OnMarketPurchase;
+		StoreEvents.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
+		StoreEvents.OnRestoreTransactionsFinished -= OnRestoreTransactionsFinished;
+	}
+
+	void OnMarketPurchase(PurchasableVirtualItem item, string payload, Dictionary<string, string> extra)
+	{
+		Owned(item.ItemId);
+	}
+
+	void OnMarketPurchaseCancelled(PurchasableVirtualItem item)
+	{
+		buyErrorPopUp.ShowError();
+	}
+
+	void OnRestoreTransactionsFinished(bool success)
+	{
+		foreach (VirtualGood good in new TouchdownIAPAssets().GetGoods())
+		{
+			if (StoreInventory.GetItemBalance(good.ItemId) > 0)
+			{
+				Owned(good.ItemId);
+			}
+		}
+	}
+
+	// An owned item takes the owner path of its button.
+	void Owned(string itemId)
+	{
+		if (itemId == TouchdownIAPAssets.NO_ADDS_ITEM_ID)
+		{
+			RemoveAds();
+			foreach (GameObject button in removeAdsButtons)
+			{
+				button.SetActive(false);
+			}
+		}
+		else
+		{
+			UnlockAllCharacters();
+			ShopControllerScript.GetInstance().ReCheckAfterBuyingUnlockAll();
+		}
 	}
 
 	public void RemoveAds()

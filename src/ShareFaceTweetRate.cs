@@ -88,6 +88,7 @@ public class ShareFaceTweetRate : MonoBehaviour
     public void ShareIntentIOS()
     {
         Debug.Log("Starting share intent IOS button");
+        StartCoroutine(GetComponent<IOSShare>().ShareScreenshot());
     }
 
     //--------------------------------------------
