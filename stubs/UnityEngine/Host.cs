@@ -111,6 +111,7 @@ namespace UnityEngine
 		// A tree was switched on or off: Awake and OnEnable, or OnDisable and its coroutines stop.
 		internal static void Activation(GameObject go, bool on)
 		{
+			if (building) return;
 			foreach (Component c in go.components.ToList())
 			{
 				if (on)
@@ -122,7 +123,7 @@ namespace UnityEngine
 					if (mb.isEnabled && mb.awoken) Call(mb, "OnDisable");
 					coroutines.RemoveAll(co => co.owner == (object)mb);
 				}
-				if (on && !go.activeInHierarchy) return;
+				if (on && !go.activeInHierarchy || go.destroyed) return;
 			}
 			foreach (Transform child in go.transform.children.ToList())
 			{

@@ -111,6 +111,11 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
+		public Component[] GetComponents()
+		{
+			return components.ToArray();
+		}
+
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList())
