@@ -19,7 +19,6 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Host.Reset();
 		Host.LoadScene(TouchdownScene.Build);
 		string line;
 		while (!Host.Quit && (line = Console.ReadLine()) != null)
@@ -82,13 +81,13 @@ public static class Program
 
 	static void Show()
 	{
-		foreach (GameObject go in Host.Objects.Where(o => o.transform.parent == null || o.transform.parent.parent == null && o.transform.parent.name != "Music"))
+		// The pooled opponents, the runner's colliders and the sound sources are left out.
+		foreach (GameObject go in Host.Objects.Where(o => !o.name.EndsWith("(Clone)") && !o.transform.root.gameObject.name.EndsWith("(Clone)") && o.transform.root.name != "Music" && (o.transform.parent == null || o.transform.parent.parent == null || o.transform.root.name != "Players")))
 		{
 			Text text = go.GetComponent<Text>();
 			SpriteFont font = go.GetComponent<SpriteFont>();
 			Animator animator = go.GetComponent<Animator>();
 			string shown = text != null ? text.text : font != null ? font.text : null;
-			if (go.name.EndsWith("(Clone)") || go.transform.parent != null && go.transform.parent.gameObject.name.EndsWith("(Clone)")) continue;
 			Console.WriteLine("  " + go.name + (shown != null ? ": " + shown.Replace("\n", " ") : "") + (animator != null ? " [" + animator.state + "]" : ""));
 		}
 		Console.WriteLine("  runner at " + AppSettings.PlayerObject.transform.position + ", " + Host.Objects.Count(o => o.tag == "Enemy") + " opponents on the field, level " + AppSettings.Level + ", time scale " + Time.timeScale);

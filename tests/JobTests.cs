@@ -138,6 +138,8 @@ public class JobTests : GameTest
 		Assert.True(AppSettings.IsLevelRestarted);
 		Assert.False(AppSettings.IsGameOver);
 		Assert.False(AppSettings.WatchedRewardedVideo);
+		Run(2.1f);
+		Assert.True(Runner.GetComponent<Invincibility>().blinking);
 		ObscuredPrefs.SetInt("gamesToAd", 4);
 		AppSettings.IsGameOver = true;
 		Run(1.6f);

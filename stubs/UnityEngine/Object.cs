@@ -250,6 +250,11 @@ namespace UnityEngine
 			}
 		}
 
+		public Transform root
+		{
+			get { return parentTransform == null ? this : parentTransform.root; }
+		}
+
 		public Vector3 position
 		{
 			get { return parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition; }
@@ -267,8 +272,6 @@ namespace UnityEngine
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index)
 		{

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger = true;
 	}
 
 	public class CircleCollider2D : Collider2D
@@ -43,11 +42,6 @@ namespace UnityEngine
 			touching.Clear();
 		}
 
-		static Transform Root(Transform t)
-		{
-			return t.parent == null ? t : Root(t.parent);
-		}
-
 		// One fixed step: pairs that overlap now and did not before get OnTriggerEnter2D, both ways.
 		internal static void Simulate()
 		{
@@ -59,7 +53,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					if (Root(a.transform) == Root(b.transform) || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
+					if (a.transform.root == b.transform.root || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
 					if (Overlap(a, b)) now.Add((a, b));
 				}
 			}

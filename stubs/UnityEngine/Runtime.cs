@@ -185,11 +185,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value));
