@@ -170,11 +170,10 @@ public class RuleTests : GameTest
 		Assert.Equal(0, Pref("newSkin"));
 		Assert.False(shop.newSkinOnButton.activeSelf);
 		Assert.True(shop.selectBlocked.activeSelf);
-		Get<PlayerSpawnerScript>().ShowPrevious();
-		Get<PlayerSpawnerScript>().ShowPrevious();
-		Get<PlayerSpawnerScript>().ShowPrevious();
-		Get<PlayerSpawnerScript>().ShowPrevious();
-		Get<PlayerSpawnerScript>().ShowPrevious();
+		for (int i = 0; i < 5; i++)
+		{
+			Get<PlayerSpawnerScript>().ShowPrevious();
+		}
 		ObscuredPrefs.SetBool("unlock_all", true);
 		Run(0.1f);
 		Assert.True(shop.backBlocked.activeSelf);

@@ -226,13 +226,8 @@ namespace UnityEngine
 		{
 			loadRequested = false;
 			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.persistent).ToList()) DestroyObject(go);
-			List<GameObject> kept = objects.ToList();
 			Build();
-			foreach (GameObject go in kept.Where(o => o.activeInHierarchy))
-			{
-				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList()) Call(mb, "OnLevelWasLoaded", Application.loadedLevel);
-			}
-			foreach (MonoBehaviour mb in Running().Where(mb => !kept.Contains(mb.gameObject))) Call(mb, "OnLevelWasLoaded", Application.loadedLevel);
+			foreach (MonoBehaviour mb in Running()) Call(mb, "OnLevelWasLoaded", Application.loadedLevel);
 		}
 
 		// Runs a coroutine on until it waits for something that is not yet due.
