@@ -27,10 +27,14 @@ public static class AppSettings
 	public static GameObject PlayerObject;
 
 	/// <summary>
-	/// A new game from Level 0.
+	/// A new game from Level 0. Leaving the shop this way lands on the menu.
 	/// </summary>
 	public static void RestartGame()
 	{
+		if (IsInShop)
+		{
+			IsShopNeeded = false;
+		}
 		Level = 0;
 		IsLevelRestarted = false;
 		LoadAgain();

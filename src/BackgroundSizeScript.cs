@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class BackgroundSizeScript : MonoBehaviour
 {
-	public float width = 12f;
+	public float width = 16f;
 	public float height = 60f;
 
 	public Vector2 GetPosition(float w, float h)

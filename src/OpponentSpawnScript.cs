@@ -30,6 +30,7 @@ public class OpponentSpawnScript : MonoBehaviour
         // One pool index is chosen per wave so every opponent in the wave shares a variant.
         int[] intArray = { 0, 2, 4, 6 };
         int rnd = intArray[Random.Range(0, intArray.Length)];
+        actualLevel = Mathf.Min(actualLevel, LevelList.List.Length - 1);
         
         //spawn for each level list elem
         for (int i = 0; i < LevelList.List[actualLevel].Enemies.Length; i++)
@@ -59,8 +60,7 @@ public class OpponentSpawnScript : MonoBehaviour
                 current.SetActive(true);
             }
         }
-        // Each wave moves to the next LevelList entry, so Spawn past the last entry will overrun
-        // the list.
+        // Each wave moves to the next LevelList entry; past the last entry the last one repeats.
         actualLevel++;
     }
 

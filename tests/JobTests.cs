@@ -108,6 +108,7 @@ public class JobTests : GameTest
 	{
 		StartRun();
 		Run(1f);
+		Runner.transform.position += new Vector3(0f, 8f, 0f);
 		Vector3 at = Runner.transform.position;
 		GameObject runner = Runner;
 		Tackle();
@@ -115,6 +116,7 @@ public class JobTests : GameTest
 		Assert.False(runner.activeSelf);
 		Assert.Equal(at.y, GameObject.Find("Fight").transform.position.y, 1);
 		Run(0.6f);
+		Assert.InRange(Camera.main.transform.position.y, at.y + 3f, at.y + 5f);
 		GameController game = Get<GameController>();
 		Assert.True(game.tackled.activeSelf);
 		game.ShowGameOver();

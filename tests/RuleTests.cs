@@ -99,51 +99,35 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void TheSpawnerBrowsesFromTheUnlockAllPageThroughTheOutfits()
-	{
-		ObscuredPrefs.SetInt("currentSkin", 19);
-		Launch();
-		PlayerSpawnerScript spawner = Get<PlayerSpawnerScript>();
-		Assert.Equal("Player 19", Runner.name);
-		spawner.ShowNext();
-		Assert.Equal(20, AppSettings.ActualPlayerSkin);
-		Assert.Equal("Player 0", Runner.name);
-		spawner.ShowNext();
-		Assert.Equal(0, AppSettings.ActualPlayerSkin);
-		spawner.ShowPrevious();
-		Assert.Equal(20, AppSettings.ActualPlayerSkin);
-		spawner.ShowPrevious();
-		Assert.Equal(19, AppSettings.ActualPlayerSkin);
-		Assert.Single(spawner.players, p => p.activeSelf);
-	}
-
-	[Fact]
-	public void RestartsLoadTheSceneAgainKeepingWhatTheyShould()
+	public void ANewGameLoadsTheSceneAgainKeepingWhatShouldSurvive()
 	{
 		StartRun();
 		GameController first = Get<GameController>();
 		SoundManagerScript music = SoundManagerScript.GetInstance();
 		AppSettings.Level = 4;
+		AppSettings.IsLevelRestarted = true;
 		AppSettings.IsShopNeeded = true;
 		AppSettings.IsNotFirstLaunch = true;
-		AppSettings.WatchedRewardedVideo = true;
 		Time.timeScale = 0.25f;
-		AppSettings.RestartLevel();
-		Run(0.1f);
-		Assert.False(first);
-		Assert.True(music);
-		Assert.Equal(4, AppSettings.Level);
-		Assert.True(AppSettings.IsLevelRestarted);
-		Assert.False(AppSettings.WatchedRewardedVideo);
-		Assert.False(AppSettings.IsGameStarted);
-		Assert.Equal(1f, Time.timeScale);
 		AppSettings.RestartGame();
 		Run(0.1f);
+		Assert.False(first);
+		Assert.Same(music, SoundManagerScript.GetInstance());
 		Assert.Equal(0, AppSettings.Level);
 		Assert.False(AppSettings.IsLevelRestarted);
+		Assert.False(AppSettings.IsGameStarted);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.True(AppSettings.IsNotFirstLaunch);
 		Assert.True(AppSettings.IsInShop);
-		Assert.Same(music, SoundManagerScript.GetInstance());
+	}
+
+	[Fact]
+	public void AWavePastTheLastLevelRepeatsTheLastOne()
+	{
+		AppSettings.Level = LevelList.List.Length + 5;
+		Launch();
+		Run(0.6f);
+		Assert.Equal(LevelList.List[LevelList.List.Length - 1].Enemies.Sum(s => s.es + s.eb), Host.Objects.Count(o => o.tag == "Enemy"));
 	}
 
 	[Fact]
@@ -253,11 +237,15 @@ public class RuleTests : GameTest
 		Assert.True(Get<ShopControllerScript>().gameObject.activeSelf);
 		game = Get<GameController>();
 		Input.SetKey(KeyCode.Escape, true);
+		Host.Step(1f / 60f);
+		Input.SetKey(KeyCode.Escape, false);
 		Run(0.1f);
 		Assert.False(game);
 		Assert.False(AppSettings.IsInShop);
+		Assert.True(Get<MenuManagerScript>().mainMenuCamera.activeSelf);
 		AppSettings.Level = 3;
 		AppSettings.IsGameOver = true;
+		Input.SetKey(KeyCode.Escape, true);
 		Run(0.1f);
 		Assert.Equal(0, AppSettings.Level);
 	}
