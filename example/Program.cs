@@ -11,7 +11,8 @@ using UnityEngine.UI;
 ///   up                    the finger lifted
 ///   key escape | keyup escape
 ///   run SECONDS           runs the frames (60 a second)
-///   press Class.Method    a UI button: calls that public method of the active component
+///   press Class.Method    a UI button: calls that public method of the active component; a
+///                         button that the scene builds answers only while shown and interactable
 ///   network on | off
 ///   show                  the active objects and their texts
 /// </summary>
@@ -71,7 +72,9 @@ public static class Program
 		string[] parts = target.Split('.');
 		MonoBehaviour component = Host.Objects.SelectMany(o => o.GetComponents()).OfType<MonoBehaviour>().FirstOrDefault(c => c.GetType().Name == parts[0]);
 		MethodInfo method = component == null ? null : component.GetType().GetMethod(parts[1], BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
-		if (method == null)
+		GameObject button;
+		bool hidden = TouchdownScene.Buttons.TryGetValue(target, out button) && !(button.activeInHierarchy && (button.GetComponent<Button>() == null || button.GetComponent<Button>().interactable));
+		if (method == null || hidden)
 		{
 			Console.WriteLine("no active button for " + target);
 			return;

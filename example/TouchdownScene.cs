@@ -12,6 +12,8 @@ public static class TouchdownScene
 	// The menu's touch area (hold to play) around the runner, in world units.
 	public static readonly Vector2 TouchArea = new Vector2(0f, -2f);
 	public const float TouchDelta = 2f;
+	// The button objects that the scene builds, by the method their click calls.
+	public static readonly Dictionary<string, GameObject> Buttons = new Dictionary<string, GameObject>();
 
 	static GameObject Make(string name, GameObject parent = null, bool active = true, params Type[] types)
 	{
@@ -43,6 +45,7 @@ public static class TouchdownScene
 
 	public static void Build()
 	{
+		Buttons.Clear();
 		// Cameras and the field.
 		GameObject cameraObject = Make("Main Camera", null, true, typeof(Camera));
 		cameraObject.tag = "MainCamera";
@@ -135,9 +138,9 @@ public static class TouchdownScene
 		sound.wooBooDoo = Make("WooBooDoo", music, true, typeof(AudioSource)).GetComponent<AudioSource>();
 		sound.collision1 = Make("Collision1", music, true, typeof(AudioSource)).GetComponent<AudioSource>();
 		sound.collision2 = Make("Collision2", music, true, typeof(AudioSource)).GetComponent<AudioSource>();
-		Make("LeaderboardData", null, true, typeof(DontDestroy2), typeof(LeaderboardSerializer));
+		Make("LeaderboardData", null, true, typeof(DontDestroy2), typeof(LeaderboardSerializer), typeof(GameCenterLogin));
 
-		GameObject managers = Make("Managers", null, true, typeof(SkinsUnlockChecker), typeof(CheckInternetConnection), typeof(GameCenterController), typeof(GameCenterLogin), typeof(FirstLaunch), typeof(FPSDisplay), typeof(DebugLog));
+		GameObject managers = Make("Managers", null, true, typeof(SkinsUnlockChecker), typeof(CheckInternetConnection), typeof(GameCenterController), typeof(FirstLaunch), typeof(FPSDisplay), typeof(DebugLog));
 		SkinsUnlockChecker skinChecker = managers.GetComponent<SkinsUnlockChecker>();
 		CheckInternetConnection internet = managers.GetComponent<CheckInternetConnection>();
 		GameCenterController gameCenter = managers.GetComponent<GameCenterController>();
@@ -172,11 +175,13 @@ public static class TouchdownScene
 		menuAnimation.leaderboardIOS = AnimatorOn(Make("LeaderboardIOSButton", mainMenu, true, typeof(DisableForAndroid)), "Shown", "Start", "Hidden");
 		GameObject skinButton = Make("SkinButton", mainMenu, true, typeof(NewSkinMenuButton));
 		menuAnimation.skin = AnimatorOn(skinButton, "Shown", "Start", "Hidden");
+		Buttons["MenuManagerScript.ShowSkin"] = skinButton;
 		skinButton.GetComponent<NewSkinMenuButton>().newSprite = Make("NewSkinBadge", skinButton, false);
 		GameObject holdToPlay = Make("HoldToPlay", mainMenu, false, typeof(HoldToPlayRestarted));
 		menuAnimation.holdToPlay = AnimatorOn(holdToPlay, "Shown", "Start", "Hidden");
 		GameObject removeAdsButton = Make("RemoveAdsButton", mainMenu, true, typeof(RemoveButton), typeof(Button), typeof(DisableButtonForFewSeconds));
 		menuAnimation.removeAds = AnimatorOn(removeAdsButton, "Shown", "Start", "Hidden");
+		Buttons["IAPButtons.RemoveAds"] = removeAdsButton;
 		Make("AchievementsButton", mainMenu, true, typeof(AchievementsButton));
 		LoadingScript loading = menu.GetComponent<LoadingScript>();
 		loading.Loading = Make("Loading", mainMenu);
@@ -206,7 +211,7 @@ public static class TouchdownScene
 		noInternet.internetErrorPopUpGameOver = Make("NoInternetGameOver", gameOverScreen, false);
 
 		// The outfit shop.
-		GameObject shopScreen = Make("Shop", null, false, typeof(ShopControllerScript), typeof(RestorePopUp), typeof(ShowBuyErrorPopUp));
+		GameObject shopScreen = Make("Shop", null, false, typeof(ShopControllerScript), typeof(RestorePopUp));
 		ShopControllerScript shop = shopScreen.GetComponent<ShopControllerScript>();
 		shop.skinChecker = skinChecker;
 		shop.newSkinOnButton = Make("NewSkinOnButton", shopScreen);
@@ -218,7 +223,7 @@ public static class TouchdownScene
 		shop.select = Make("Select", shopScreen);
 		shop.selectBlocked = Make("SelectBlocked", shopScreen);
 		shop.like = Make("Like", shopScreen);
-		shop.newSkin = Make("NewSkin", shopScreen);
+		shop.newSkin = Make("NewSkin", shopScreen, false);
 		shop.restoreFlag = Make("RestoreFlag", shopScreen);
 		shop.restorePopUp = Make("RestorePopUp", shopScreen);
 		shop.total = TextOn("Total", shopScreen);
@@ -230,7 +235,14 @@ public static class TouchdownScene
 		shop.internetConnection = internet;
 		shop.likeError = Make("LikeError", shopScreen, false);
 		shopScreen.GetComponent<RestorePopUp>().popUp = shop.restorePopUp;
-		shopScreen.GetComponent<ShowBuyErrorPopUp>().errorObject = Make("BuyError", shopScreen);
+		Buttons["PlayerSpawnerScript.ShowNext"] = shop.foreward;
+		Buttons["PlayerSpawnerScript.ShowPrevious"] = shop.back;
+		Buttons["MenuManagerScript.SkinToMenu"] = shop.select;
+		Buttons["ShopControllerScript.LikeButtonUnlock"] = shop.like;
+		Buttons["IAPButtons.UnlockAllCharacters"] = shop.unlock;
+		Buttons["RestorePopUp.ShowPopUp"] = shop.restoreFlag;
+		GameObject buyError = Make("BuyErrorPopUp", null, true, typeof(ShowBuyErrorPopUp));
+		buyError.GetComponent<ShowBuyErrorPopUp>().errorObject = Make("BuyError", buyError);
 
 		IAPButtons store = Make("Store", null, true, typeof(IAPButtons)).GetComponent<IAPButtons>();
 		store.removeAdsButtons = new[] { removeAdsButton };
@@ -238,7 +250,7 @@ public static class TouchdownScene
 		store.restoreErrorText = TextOn("RestoreError", shop.restorePopUp);
 		store.restorePopUp = shopScreen.GetComponent<RestorePopUp>();
 		store.skinChecker = skinChecker;
-		store.buyErrorPopUp = shopScreen.GetComponent<ShowBuyErrorPopUp>();
+		store.buyErrorPopUp = buyError.GetComponent<ShowBuyErrorPopUp>();
 
 		GameController game = Make("GameController", null, true, typeof(GameController)).GetComponent<GameController>();
 		game.playerSpawner = spawner;

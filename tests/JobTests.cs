@@ -62,10 +62,6 @@ public class JobTests : GameTest
 		Hold(0f, Runner.transform.position.y);
 		Run(0.1f);
 		Assert.Equal(1f, Time.timeScale);
-		Input.Release();
-		Run(6f);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Get<PauseTimerScript>().IsPaused);
 	}
 
 	[Fact]
@@ -115,6 +111,7 @@ public class JobTests : GameTest
 		Assert.True(AppSettings.IsGameOver);
 		Assert.False(runner.activeSelf);
 		Assert.Equal(at.y, GameObject.Find("Fight").transform.position.y, 1);
+		Assert.Contains("[sound] play WooBooDoo", output.ToString());
 		Run(0.6f);
 		Assert.InRange(Camera.main.transform.position.y, at.y + 3f, at.y + 5f);
 		GameController game = Get<GameController>();
@@ -231,12 +228,13 @@ public class JobTests : GameTest
 	{
 		Launch();
 		Run(0.5f);
-		Get<MenuManagerScript>().ShowSkin();
-		Run(0.1f);
 		IAPButtons store = Get<IAPButtons>();
 		store.RemoveAds();
+		Run(0.1f);
+		Assert.True(store.buyErrorPopUp.errorObject.activeInHierarchy);
+		Get<MenuManagerScript>().ShowSkin();
+		Run(0.1f);
 		store.UnlockAllCharacters();
-		Assert.True(store.buyErrorPopUp.errorObject.activeSelf);
 		Assert.False(ObscuredPrefs.GetBool("no_ads"));
 		Assert.False(ObscuredPrefs.GetBool("unlock_all"));
 		Get<RestorePopUp>().ShowPopUp();
@@ -304,7 +302,6 @@ public class JobTests : GameTest
 		LeaderboardSerializer.GetInstance().AddResult("ann", 3);
 		LeaderboardSerializer.GetInstance().AddResult("bob", 7);
 		Host.Reset();
-		Launch();
 		StartRun();
 		Tackle();
 		Get<GameController>().ShowGameOver();

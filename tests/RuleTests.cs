@@ -23,10 +23,12 @@ public class RuleTests : GameTest
 	public void ExampleCommandsPlayAWholeRun()
 	{
 		Launch();
-		foreach (string line in new[] { "run 4", "down 400 320", "run 1", "hold 700 320", "run 1", "up", "run 8", "press GameController.ShowGameOver", "run 0.5", "show" })
+		foreach (string line in new[] { "run 0.1", "press MenuManagerScript.ShowSkin", "press PlayerSpawnerScript.ShowNext", "press PlayerSpawnerScript.ShowNext", "run 0.1", "press MenuManagerScript.SkinToMenu", "key escape", "run 0.01", "keyup escape", "run 4", "down 400 320", "run 1", "hold 700 320", "run 1", "up", "run 8", "press GameController.ShowGameOver", "run 0.5", "show" })
 		{
 			Program.Execute(line.Split(' '));
 		}
+		Assert.Contains("no active button for MenuManagerScript.SkinToMenu", output.ToString());
+		Assert.Equal(0, Pref("currentSkin"));
 		Assert.True(AppSettings.IsGameOver);
 		Assert.True(Runner.transform.position.x > 3f);
 		Assert.Contains("  Tackled", output.ToString());
@@ -286,6 +288,22 @@ public class RuleTests : GameTest
 		timer.StartTimer();
 		Run(1f);
 		Assert.InRange(timer.GetCurrnetTime(), 0.9f, 1.1f);
+	}
+
+	[Fact]
+	public void OfflineSignInFailsOnceALaunchAndNothingIsReported()
+	{
+		Application.internetReachability = NetworkReachability.NotReachable;
+		StartRun();
+		Tackle();
+		Get<GameController>().ShowGameOver();
+		Run(0.1f);
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		AppSettings.RestartGame();
+		Run(0.1f);
+		Assert.Contains("Failed to authenticate", output.ToString());
+		Assert.DoesNotContain("[social] signed in", output.ToString());
+		Assert.DoesNotContain("reported", output.ToString());
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // Stand-in for Unity's social platform (Game Center or Google Play Games): a local user that signs
-// in; leaderboards, scores and achievements are printed.
+// in while the device has a network; leaderboards, scores and achievements are printed.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -21,9 +21,9 @@ namespace UnityEngine.SocialPlatforms
 
 		public void Authenticate(Action<bool> callback)
 		{
-			authenticated = true;
-			Console.WriteLine("[social] signed in");
-			callback(true);
+			authenticated = Application.internetReachability != NetworkReachability.NotReachable;
+			Console.WriteLine(authenticated ? "[social] signed in" : "[social] sign-in failed: no network");
+			callback(authenticated);
 		}
 	}
 
