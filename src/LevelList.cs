@@ -1,6 +1,6 @@
 /// <summary>
-/// One wave a level, each harder than the one before, enough for the highest score an outfit asks
-/// for (35).
+/// One wave a level, enough for the highest score an outfit asks for (35). Every few levels a wave
+/// gets more opponents, small and big.
 /// </summary>
 public static class LevelList
 {

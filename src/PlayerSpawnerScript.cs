@@ -19,7 +19,18 @@ public class PlayerSpawnerScript : MonoBehaviour
 
 	public void ShowNext()
 	{
-		actualPlayer = actualPlayer == 19 ? 20 : actualPlayer == 20 ? 0 : actualPlayer + 1;
+		if (actualPlayer == 19)
+		{
+			actualPlayer = 20;
+		}
+		else if (actualPlayer == 20)
+		{
+			actualPlayer = 0;
+		}
+		else
+		{
+			actualPlayer++;
+		}
 		Show();
 	}
 

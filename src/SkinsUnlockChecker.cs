@@ -24,6 +24,8 @@ public class SkinsUnlockChecker : MonoBehaviour
 		int best = ObscuredPrefs.GetInt("best");
 		int total = ObscuredPrefs.GetInt("total");
 		int games = ObscuredPrefs.GetInt("gamesplayed");
+		// One rule an outfit, at its index. Outfit 0 needs no unlock; its entry only keeps the
+		// indices in step, and the loop below starts at 1.
 		bool[] earned =
 		{
 			true,

@@ -45,7 +45,6 @@ public static class ActivityView
 {
 	public enum UIActivityType
 	{
-		PostToFacebook
 	}
 
 	public static void Share(string text, string subject, byte[] image, uint length, UIActivityType[] excluded)

@@ -6,9 +6,9 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	public static class ObscuredPrefs
 	{
-		public static int GetInt(string key, int defaultValue = 0)
+		public static int GetInt(string key)
 		{
-			return PlayerPrefs.GetInt(key, defaultValue);
+			return PlayerPrefs.GetInt(key, 0);
 		}
 
 		public static void SetInt(string key, int value)

@@ -4,7 +4,6 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-	linear,
 	easeOutQuad
 }
 

@@ -8,31 +8,19 @@ namespace Soomla.Store
 {
 	public interface IStoreAssets
 	{
-		int GetVersion();
-		VirtualCurrency[] GetCurrencies();
 		VirtualGood[] GetGoods();
-		VirtualCurrencyPack[] GetCurrencyPacks();
-		VirtualCategory[] GetCategories();
 	}
 
 	public class PurchaseWithMarket
 	{
-		public string ProductId;
-		public double Price;
-
 		public PurchaseWithMarket(string productId, double price)
 		{
-			ProductId = productId;
-			Price = price;
 		}
 	}
 
 	public class PurchasableVirtualItem
 	{
-		public string Name;
-		public string Description;
 		public string ItemId;
-		public PurchaseWithMarket PurchaseType;
 	}
 
 	public class VirtualGood : PurchasableVirtualItem
@@ -43,10 +31,7 @@ namespace Soomla.Store
 	{
 		public LifetimeVG(string name, string description, string itemId, PurchaseWithMarket purchaseType)
 		{
-			Name = name;
-			Description = description;
 			ItemId = itemId;
-			PurchaseType = purchaseType;
 		}
 	}
 

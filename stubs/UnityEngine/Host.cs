@@ -234,7 +234,6 @@ namespace UnityEngine
 		internal static void Advance(Coroutine co)
 		{
 			if (co.waitingFor is WaitForSeconds && Time.time < co.resumeAt) return;
-			if (co.waitingFor is WWW www && !www.isDone) return;
 			if (!co.owner || !coroutines.Contains(co)) return;
 			while (co.routines.Count > 0)
 			{
@@ -258,11 +257,6 @@ namespace UnityEngine
 					continue;
 				}
 				co.waitingFor = routine.Current;
-				if (routine.Current is IEnumerator nested)
-				{
-					co.routines.Push(nested);
-					continue;
-				}
 				if (routine.Current is WaitForSeconds wait) co.resumeAt = Time.time + wait.seconds;
 				return;
 			}

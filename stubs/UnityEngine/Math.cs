@@ -29,11 +29,6 @@ namespace UnityEngine
 		{
 			return new Vector2(v.x, v.y);
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.00}, {1:0.00})", x, y);
-		}
 	}
 
 	public struct Vector3
@@ -110,16 +105,6 @@ namespace UnityEngine
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
-		}
-
-		// Only the rotation about Z is read back: the game turns its sprites in the plane alone.
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float z = (float)Math.Atan2(2f * (w * this.z + x * y), 1f - 2f * (y * y + this.z * this.z)) * Mathf.Rad2Deg;
-				return new Vector3(0f, 0f, z < 0f ? z + 360f : z);
-			}
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)

@@ -116,7 +116,6 @@ namespace UnityEngine
 	{
 		public byte[] bytes;
 		public string error;
-		public bool isDone = true;
 
 		public WWW(string url)
 		{

@@ -137,7 +137,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>()
 		{
@@ -152,11 +152,6 @@ namespace UnityEngine
 				if (c != null) return c;
 			}
 			return default(T);
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			gameObject.SendMessage(methodName, value);
 		}
 	}
 
@@ -269,7 +264,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles
 		{
-			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
@@ -349,12 +343,6 @@ namespace UnityEngine
 		{
 			Object found;
 			if (value is Object o && map.TryGetValue(o, out found)) return found;
-			if (value is Object[] array && array.Any(e => e != null && map.ContainsKey(e)))
-			{
-				Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
-				for (int i = 0; i < array.Length; i++) copy.SetValue(Remap(array[i], map), i);
-				return copy;
-			}
 			return value;
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's 2D physics, as far as the game uses it: circle and box triggers at their
+// Stand-in for Unity's 2D physics, as far as the game uses it: circle triggers at their
 // world positions, checked each fixed step, OnTriggerEnter2D sent on entering, and layer pairs
 // that ignore each other.
 using System.Collections.Generic;
@@ -25,10 +25,9 @@ namespace UnityEngine
 		static HashSet<(int, int)> ignored = new HashSet<(int, int)>();
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		public static void IgnoreLayerCollision(int layer1, int layer2)
 		{
-			(int, int) pair = (System.Math.Min(layer1, layer2), System.Math.Max(layer1, layer2));
-			if (ignore) ignored.Add(pair); else ignored.Remove(pair);
+			ignored.Add((System.Math.Min(layer1, layer2), System.Math.Max(layer1, layer2)));
 		}
 
 		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
@@ -69,12 +68,8 @@ namespace UnityEngine
 		{
 			Vector3 pa = a.transform.position, pb = b.transform.position;
 			float dx = System.Math.Abs(pa.x - pb.x), dy = System.Math.Abs(pa.y - pb.y);
-			if (a is CircleCollider2D ca && b is CircleCollider2D cb) return dx * dx + dy * dy < (ca.radius + cb.radius) * (ca.radius + cb.radius);
-			if (a is BoxCollider2D ba && b is BoxCollider2D bb) return dx < (ba.size.x + bb.size.x) / 2f && dy < (ba.size.y + bb.size.y) / 2f;
-			CircleCollider2D circle = a as CircleCollider2D ?? (CircleCollider2D)b;
-			BoxCollider2D box = a as BoxCollider2D ?? (BoxCollider2D)b;
-			float ex = System.Math.Max(0f, dx - box.size.x / 2f), ey = System.Math.Max(0f, dy - box.size.y / 2f);
-			return ex * ex + ey * ey < circle.radius * circle.radius;
+			CircleCollider2D ca = (CircleCollider2D)a, cb = (CircleCollider2D)b;
+			return dx * dx + dy * dy < (ca.radius + cb.radius) * (ca.radius + cb.radius);
 		}
 	}
 }

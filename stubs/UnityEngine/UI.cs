@@ -9,7 +9,6 @@ namespace UnityEngine.UI
 	public class Image : Behaviour
 	{
 		public float fillAmount = 1f;
-		public Color color = new Color(1f, 1f, 1f, 1f);
 	}
 
 	public class Button : Behaviour
