@@ -3,7 +3,6 @@
 // OnDestroy, OnLevelWasLoaded), Invoke, coroutines, scene loading, and the frame loop that a host
 // (the example, or a test) drives with Step and Run.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -230,37 +229,29 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Running()) Call(mb, "OnLevelWasLoaded", Application.loadedLevel);
 		}
 
-		// Runs a coroutine on until it waits for something that is not yet due.
+		// Runs a coroutine on to its next yield, once what it waits for is due.
 		internal static void Advance(Coroutine co)
 		{
 			if (co.waitingFor is WaitForSeconds && Time.time < co.resumeAt) return;
 			if (!co.owner || !coroutines.Contains(co)) return;
-			while (co.routines.Count > 0)
+			bool more;
+			try
 			{
-				IEnumerator routine = co.routines.Peek();
-				bool more;
-				try
-				{
-					more = routine.MoveNext();
-				}
-				catch (Exception e)
-				{
-					Errors.Add(e);
-					Console.WriteLine("Exception in coroutine of " + co.owner.GetType().Name + ": " + e);
-					more = false;
-					co.routines.Clear();
-				}
-				if (!coroutines.Contains(co)) return;
-				if (!more)
-				{
-					if (co.routines.Count > 0) co.routines.Pop();
-					continue;
-				}
-				co.waitingFor = routine.Current;
-				if (routine.Current is WaitForSeconds wait) co.resumeAt = Time.time + wait.seconds;
+				more = co.routine.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Errors.Add(e);
+				Console.WriteLine("Exception in coroutine of " + co.owner.GetType().Name + ": " + e);
+				more = false;
+			}
+			if (!more)
+			{
+				coroutines.Remove(co);
 				return;
 			}
-			coroutines.Remove(co);
+			co.waitingFor = co.routine.Current;
+			if (co.routine.Current is WaitForSeconds wait) co.resumeAt = Time.time + wait.seconds;
 		}
 	}
 

@@ -178,7 +178,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal Stack<IEnumerator> routines = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal object waitingFor;
 		internal float resumeAt;
 	}
@@ -209,8 +209,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { owner = this };
-			co.routines.Push(routine);
+			Coroutine co = new Coroutine { owner = this, routine = routine };
 			Host.coroutines.Add(co);
 			Host.Advance(co);
 			return co;
