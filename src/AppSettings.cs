@@ -57,7 +57,6 @@ public static class AppSettings
 		IsTouchdown = false;
 		ShowTouchdownInfo = false;
 		CanSlowTime = false;
-		WatchedRewardedVideo = false;
 		isEscapeMenu = false;
 		IsInShop = false;
 		Time.timeScale = 1f;

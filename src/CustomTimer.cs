@@ -58,8 +58,8 @@ public class CustomTimer : MonoBehaviour
 		{
 			currentTime -= Time.unscaledDeltaTime;
 		}
-		// Below 0.01 it snaps to zero, turns back to counting up and stops.
-		if (currentTime < 0.01f)
+		// Counting back below 0.01 it snaps to zero, turns back to counting up and stops.
+		if (isBack && currentTime < 0.01f)
 		{
 			currentTime = 0f;
 			isBack = !isBack;

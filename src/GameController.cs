@@ -212,7 +212,6 @@ public class GameController : MonoBehaviour
 	void RestartLevel2()
 	{
 		AppSettings.WatchedRewardedVideo = false;
-		AppSettings.WatchedRewardedVideo = true;
 		Debug.Log("restart_level");
 		AppSettings.RestartLevel();
 	}
@@ -220,7 +219,7 @@ public class GameController : MonoBehaviour
 	public void RunRateURL()
 	{
 		var package = "com.quarator.uptheblood";
-		Application.OpenURL("market://details?id=" + package + "/");
+		Application.OpenURL("market://details?id=" + package);
 	}
 
 	private void Touchdown()

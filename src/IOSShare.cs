@@ -30,6 +30,7 @@ public class IOSShare : MonoBehaviour {
         screenTexture.Apply();
 		
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         // The name is stamped to the second, so two captures within one second overwrite the same
         // file.
         string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
@@ -38,10 +39,11 @@ public class IOSShare : MonoBehaviour {
 		// Load from file and share what loaded
 		// Using WWW class
 
-		WWW www = new WWW(destination);
+		WWW www = new WWW("file://" + destination);
 		// The PNG is read back from disk through WWW, and the share uses those bytes rather than
 		// dataToSave.
 		yield return www;
+		File.Delete(destination);
 		if (www.error == null) 
 		{
 			// Read the image loaded from URL
@@ -125,6 +127,7 @@ public class IOSShare : MonoBehaviour {
 		screenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		screenshot.Apply();
 		imgBytes = screenshot.EncodeToPNG();
+		Destroy(screenshot);
 		imgLength = (uint)imgBytes.Length;
 		
 		Debug.Log ("take capture completed!");		

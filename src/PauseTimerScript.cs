@@ -81,9 +81,9 @@ public class PauseTimerScript : MonoBehaviour
 
     public void EndPause()
     {
-        if (guiTexture)
+        if (GetComponent<GUITexture>())
         {
-            guiTexture.enabled = false;
+            GetComponent<GUITexture>().enabled = false;
         }
 
         if (counterCamera)

@@ -26,6 +26,7 @@ public class ShareFaceTweetRate : MonoBehaviour
     public int score = 0;
     //--------------------------------------------
     private RectTransform rateRectTransform;
+    private Vector2 ratePosition;
     //--------------------------------------------
     private bool isProcessing;
 
@@ -33,6 +34,7 @@ public class ShareFaceTweetRate : MonoBehaviour
     {
         // TweenAway moves this transform, so Start must run before any rate button is pressed.
         rateRectTransform = ratePopUp.GetComponent<RectTransform>();
+        ratePosition = rateRectTransform.anchoredPosition;
     }
 
     void OnEnable()
@@ -238,6 +240,9 @@ public class ShareFaceTweetRate : MonoBehaviour
     private void DisableRatePopUp()
     {
         ratePopUp.SetActive(false);
+        // Back in place with its image, so the pop-up shows when it is opened again.
+        ratePopUp.GetComponent<UnityEngine.UI.Image>().enabled = true;
+        rateRectTransform.anchoredPosition = ratePosition;
     }
     //--------------------------------------------
     //--------------------------------------------
@@ -253,6 +258,7 @@ public class ShareFaceTweetRate : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
         // Stamped to the second; captures within the same second overwrite one file.
         string destination = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
         File.WriteAllBytes(destination, dataToSave);
@@ -272,7 +278,7 @@ public class ShareFaceTweetRate : MonoBehaviour
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Just scored " + score + " in Touchdown Hero! Try to beat that! http://touchdownhero.example http://studio.example");
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Touchdown Hero");
 
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
             // The chooser lets the player pick the target app; the string is its title.

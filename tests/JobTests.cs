@@ -131,7 +131,7 @@ public class JobTests : GameTest
 		AppSettings.Level = 3;
 		Tackle();
 		Run(0.6f);
-		Get<GameController>().RestartLevel();
+		AppSettings.WatchedRewardedVideo = true;
 		Run(0.6f);
 		Assert.Equal(3, AppSettings.Level);
 		Assert.True(AppSettings.IsLevelRestarted);

@@ -185,6 +185,8 @@ public class RuleTests : GameTest
 		Assert.False(share.ratePopUp.activeSelf);
 		share.OpenRatePopUp();
 		Assert.True(share.ratePopUp.activeSelf);
+		Assert.True(share.ratePopUp.GetComponent<UnityEngine.UI.Image>().enabled);
+		Assert.Equal(0f, share.ratePopUp.GetComponent<RectTransform>().anchoredPosition.y);
 		share.NeverRate();
 		Run(0.8f);
 		share.OpenRatePopUp();
@@ -286,6 +288,8 @@ public class RuleTests : GameTest
 		Assert.False(timer.started);
 		Assert.Equal(0f, timer.GetCurrnetTime());
 		timer.StartTimer();
+		Host.Step(0.005f);
+		Assert.True(timer.started);
 		Run(1f);
 		Assert.InRange(timer.GetCurrnetTime(), 0.9f, 1.1f);
 	}

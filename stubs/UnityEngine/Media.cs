@@ -111,7 +111,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Reads local files only: the network is not here.
+	// Reads file:// URLs only: the network is not here, and a bare path is no URL.
 	public class WWW
 	{
 		public byte[] bytes;
@@ -119,9 +119,14 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
+			if (!url.StartsWith("file://"))
+			{
+				error = "unsupported URL";
+				return;
+			}
 			try
 			{
-				bytes = File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url);
+				bytes = File.ReadAllBytes(url.Substring(7));
 			}
 			catch (Exception e)
 			{

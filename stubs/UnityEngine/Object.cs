@@ -188,8 +188,6 @@ namespace UnityEngine
 		internal bool awoken;
 		internal bool started;
 
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-
 		public void Invoke(string methodName, float time)
 		{
 			Host.invokes.Add(new Host.Invocation { target = this, method = methodName, at = Time.time + time });
