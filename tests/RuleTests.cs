@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// The rules and branches the jobs rest on.
+// The rules and branches that play rests on.
 public class RuleTests : GameTest
 {
 	// One finished game at the given score, then a new game.

@@ -6,8 +6,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job, from the start, with a player's inputs.
-public class JobTests : GameTest
+// Each part of the game, played from the start with a player's inputs.
+public class PlayTests : GameTest
 {
 	[Fact]
 	public void LaunchEndsLoadingAndMarksTheHeroNewOnFirstLaunch()
