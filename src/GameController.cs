@@ -48,7 +48,7 @@ public class GameController : MonoBehaviour
 		infoCount = touchdownInfo.transform.GetChild(0).gameObject;
 		infoImage = touchdownInfo.transform.GetChild(1).gameObject;
 		infoConfetti = touchdownInfo.transform.GetChild(2).gameObject;
-		touchdownCount = (int)AppSettings.Level;
+		touchdownCount = AppSettings.Level;
 
 		SoundManagerScript.GetInstance().StopCrowd();
 		SoundManagerScript.GetInstance().PlayMenuTheme();
@@ -123,8 +123,7 @@ public class GameController : MonoBehaviour
 				isStarted = true;
 				AppSettings.IsLoadingFinished = false;
 				tutorialAnim.SetActive(false);
-				int gamessPlayed = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gamesplayed");
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("gamesplayed", gamessPlayed + 1);
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("gamesplayed", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gamesplayed") + 1);
 			}
 			else
 			{

@@ -46,13 +46,11 @@ public class GameOverUpdateScript : MonoBehaviour
 
 		AppSettings.IsNotFirstLaunch = true;
 		// Total is the sum of Level over all games.
-		int tempTotal = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("total");
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("total", tempTotal + AppSettings.Level);
+		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("total", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("total") + AppSettings.Level);
 		// The rating counter only advances while "rate" is 0 or 2.
 		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("rate") == 0 || CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("rate") == 2)
 		{
-			int gameoToRate = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gamesToRate");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("gamesToRate", gameoToRate + 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("gamesToRate", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("gamesToRate") + 1);
 		}
 
 		// Each streak is tracked only until its flag is set; after that its counter stays as it
@@ -98,12 +96,9 @@ public class GameOverUpdateScript : MonoBehaviour
 	/// </summary>
 	void CheckFor3x17()
 	{
-		int scoreTemp = AppSettings.Level;
-
-		int winsinA17 = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("17tdinarow");
-		if (scoreTemp >= 17)
+		if (AppSettings.Level >= 17)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("17tdinarow", winsinA17 + 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("17tdinarow", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("17tdinarow") + 1);
 		}
 		else
 		{
@@ -121,12 +116,9 @@ public class GameOverUpdateScript : MonoBehaviour
 	/// </summary>
 	void CheckFor3x13()
 	{
-		int scoreTemp = AppSettings.Level;
-
-		int winsinA13 = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("13tdinarow");
-		if (scoreTemp >= 13)
+		if (AppSettings.Level >= 13)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("13tdinarow", winsinA13 + 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("13tdinarow", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("13tdinarow") + 1);
 		}
 		else
 		{
@@ -144,11 +136,9 @@ public class GameOverUpdateScript : MonoBehaviour
 	/// </summary>
 	void CheckFor3x10()
 	{
-		int scoreTemp = AppSettings.Level;
-		int winsinA10 = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("10tdinarow");
-		if (scoreTemp >= 10)
+		if (AppSettings.Level >= 10)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("10tdinarow", winsinA10 + 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("10tdinarow", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("10tdinarow") + 1);
 		}
 		else
 		{
@@ -166,12 +156,9 @@ public class GameOverUpdateScript : MonoBehaviour
 	/// </summary>
 	void CheckFor3x7()
 	{
-		int scoreTemp = AppSettings.Level;
-
-		int winsinA7 = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("7tdinarow");
-		if (scoreTemp >= 7)
+		if (AppSettings.Level >= 7)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("7tdinarow", winsinA7 + 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("7tdinarow", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("7tdinarow") + 1);
 		}
 		else
 		{
@@ -188,12 +175,9 @@ public class GameOverUpdateScript : MonoBehaviour
 	/// </summary>
 	void CheckFor3x3()
 	{
-		int scoreTemp = AppSettings.Level;
-
-		int winsinA3 = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("3tdinarow");
-		if (scoreTemp >= 3)
+		if (AppSettings.Level >= 3)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("3tdinarow", winsinA3 + 1);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("3tdinarow", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("3tdinarow") + 1);
 		}
 		else
 		{

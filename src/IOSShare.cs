@@ -61,7 +61,7 @@ public class IOSShare : MonoBehaviour {
 			}
             
 			// Share image
-			score = (int)AppSettings.Level;
+			score = AppSettings.Level;
 			// score is read from AppSettings.Level here, so the text shows the level at share
 			// time.
 			textForSharing = "Just scored " + score + " in Touchdown Hero! Try to beat that! http://touchdownhero.example http://studio.example";
@@ -100,7 +100,7 @@ public class IOSShare : MonoBehaviour {
 			}
             
 			// Share image
-			score = (int)AppSettings.Level;
+			score = AppSettings.Level;
 			textForSharing = "Just scored " + score + " in Touchdown Hero! Try to beat that! http://touchdownhero.example http://studio.example";
 			ActivityView.Share(textForSharing,
 			                   subjectTitle,
@@ -135,7 +135,7 @@ public class IOSShare : MonoBehaviour {
 
 		Debug.Log("StreamingIMG = " + streamingImg);
 		
-		score = (int)AppSettings.Level;
+		score = AppSettings.Level;
 		textForSharing = "Just scored " + score + " in Touchdown Hero! Try to beat that! http://touchdownhero.example http://studio.example";
 		ActivityView.Share(textForSharing,
 		                   subjectTitle,

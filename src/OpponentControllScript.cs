@@ -122,7 +122,7 @@ public class OpponentControllScript : MonoBehaviour {
             // The sprite faces down by default, so adding 90 degrees turns it toward the player.
             float AngleRad = Mathf.Atan2(player.transform.position.y - transform.position.y, player.transform.position.x - transform.position.x);
             // Convert it to degrees
-            float AngleDeg = (180 / Mathf.PI) * AngleRad;
+            float AngleDeg = Mathf.Rad2Deg * AngleRad;
             // Rotate the enemy by that much around the Z axis
             transform.eulerAngles = new Vector3(0, 0, AngleDeg + 90);
         }

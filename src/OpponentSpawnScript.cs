@@ -28,8 +28,8 @@ public class OpponentSpawnScript : MonoBehaviour
     void SpawnWave()
     {
         // One pool index is chosen per wave so every opponent in the wave shares a variant.
-        int[] intArray = { 0, 2, 4, 6 };
-        int rnd = intArray[Random.Range(0, intArray.Length)];
+        int[] colors = { 0, 2, 4, 6 };
+        int rnd = colors[Random.Range(0, colors.Length)];
         actualLevel = Mathf.Min(actualLevel, LevelList.List.Length - 1);
         
         //spawn for each level list elem

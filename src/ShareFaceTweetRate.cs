@@ -41,7 +41,7 @@ public class ShareFaceTweetRate : MonoBehaviour
     {
         // Score is captured on enable, so every share text uses the level reached when the panel
         // opened.
-        score = (int)AppSettings.Level;
+        score = AppSettings.Level;
         androidShare.SetActive(true);
         iOSShare.SetActive(false);
 

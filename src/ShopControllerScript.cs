@@ -843,7 +843,7 @@ public class ShopControllerScript : MonoBehaviour {
     void ChangeLikeToSelect()
     {
     	// The key is "19", which is the hero outfit's unlock flag checked in Update case 19.
-    	ObscuredPrefs.SetBool(""+ 19, true);
+    	ObscuredPrefs.SetBool("19", true);
 
     	Debug.Log("unlocking HERO by button");
 		ObscuredPrefs.Save();
