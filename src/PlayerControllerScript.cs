@@ -27,8 +27,8 @@ public class PlayerControllerScript : MonoBehaviour {
             // Aim two units above the finger so the finger does not cover the runner.
             touchPos = touchPos + new Vector3(0, 2, 0);
             Vector3 dir = touchPos - transform.position;
-            float damping = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
-            float angle = damping - 90;
+            float directionAngle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
+            float angle = directionAngle - 90;
             // Tilt is clamped to plus or minus 15 degrees, and set to zero at the x 7 edges.
             if (angle < -15)
             {
